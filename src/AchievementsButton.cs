@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class AchievementsButton : ClickableGUITexture {
+
+	protected override void OnClick ()
+	{
+		Social.ShowAchievementsUI();
+	}
+}
