@@ -134,7 +134,8 @@ public static class Levels
 	}
 
 	// The runner stays at x 0 while the world scrolls; ground and ceiling are 5 apart, so a jump
-	// clears a floor obstacle and reaches a ceiling one
+	// clears a floor obstacle and reaches a ceiling one. A runner that trips a lot is caught
+	// within a minute
 	public static void BuildNormalMode()
 	{
 		Music();
@@ -151,7 +152,7 @@ public static class Levels
 
 		Box(Make("Ground", 0, -2.5f, "Ground"), 2000, 4, false);
 		Box(Make("Ceiling", 0, 5, "Ground"), 2000, 4, false);
-		Box(Make("Fire", -200, 0, "Fire"), 2, 20, true).gameObject.AddComponent<Fire>();
+		Box(Make("Fire", -200, 0, "Fire"), 2, 20, true).gameObject.AddComponent<Fire>().StartDistance = 60;
 		Box(Make("FireWall", 90, 0, "FireWall"), 110, 20, true);
 
 		var obstacles = Make("ObstacleSystem", 0, 0).AddComponent<ObstacleSystem>();
