@@ -94,12 +94,12 @@ public class Runner : MonoBehaviour
 	public static bool GetJumpButton()
 	{
 		// Try with keyboard
-		bool jumpbCondition = Input.GetButtonDown("Jump");
+		bool jumpButtonCondition = Input.GetButtonDown("Jump");
 
 		// Try with mobile touch
 		bool jumpTouchCondition = Input.touches.Where(o => o.phase == TouchPhase.Began).Any();
 
-		return jumpbCondition || jumpTouchCondition;
+		return jumpButtonCondition || jumpTouchCondition;
 	}
 
 	public static bool GetBackButton()
