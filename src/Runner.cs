@@ -105,9 +105,7 @@ public class Runner : MonoBehaviour
 	public static bool GetBackButton()
 	{
 		// Try with keycode
-		bool backCondition = Input.GetKeyDown(KeyCode.Escape);
-
-		return backCondition;
+		return Input.GetKeyDown(KeyCode.Escape);
 	}
 
 
@@ -183,7 +181,7 @@ public class Runner : MonoBehaviour
 
 			if (distanceInt >= 1500)
 			{
-				((PlayGamesPlatform)Social.Active).ReportProgress("ACHIEVEMENT_ID_DISTANCE_1500", 100, o => {});
+				Social.Active.ReportProgress("ACHIEVEMENT_ID_DISTANCE_1500", 100, o => {});
 			}
 
 			if (RunningTime >= 90)
